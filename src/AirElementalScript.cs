@@ -33,8 +33,7 @@ public class AirElementalScript : EnemyScript
             move+= Time.deltaTime*speed;
         }
 
-        // The last position uses Mathf.Sin(distance) unscaled, so it can differ from the sway of
-        // the last frame.
-        rig.MovePosition(startPosition - new Vector2(distance, Mathf.Sin(distance)));
+        // The last position keeps the loop's sway at distance.
+        rig.MovePosition(startPosition - new Vector2(distance, Camera.main.orthographicSize/20 * Mathf.Sin(distance)));
     }
 }

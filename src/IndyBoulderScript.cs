@@ -39,9 +39,8 @@ public class IndyBoulderScript : SpellScript
             d += Time.deltaTime * spellSpeed;
         }
 
-        // Adds distance where the loop subtracted it, so this final position lies to the right of
-        // the start, not at the player.
-        rig.MovePosition(startPosition + new Vector2(distance, 0));
+        // Ends at the player, at the end of the loop's path.
+        rig.MovePosition(startPosition - new Vector2(distance, 0));
         EndMove();
     }
 
