@@ -166,7 +166,6 @@ public class GameTests
         RunUntil(() => elemental.transform.position.x < 2.1f);
         Align(elemental.transform.position.y);
         Run("DASW Return");
-        var ball = All<BallLightningScript>();
         Host.Run(0.45f);
         // It resists lightning, so each strike takes 7 of the ball's 15.
         Assert.Equal(100, elemental.health);
