@@ -124,6 +124,7 @@ public static class Scenes
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<BoxCollider2D>();
         PlayerControllerScript controller = tutorial ? player.AddComponent<PlayerControllerTutorialScript>() : player.AddComponent<PlayerControllerScript>();
+        controller.speed = 5;
         controller.bodyAnimator = Make("Body", player, -7, 0).AddComponent<Animator>();
         controller.handAnimator = Make("Hand", player, -6.6f, 0.2f).AddComponent<Animator>();
         controller.wandPosition = Make("Wand", player, -6.4f, 0.4f).transform;

@@ -38,7 +38,7 @@ public class EarthElemental : EnemyScript
             move += Time.deltaTime * speed;
         }
 
-        // Snaps to exactly distance, which can be far short of the last frame's squared offset.
-        rig.MovePosition(startPosition - new Vector2(distance, 0));
+        // Ends at distance squared, on the loop's path.
+        rig.MovePosition(startPosition - new Vector2(Mathf.Pow(distance, 2), 0));
     }
 }

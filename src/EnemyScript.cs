@@ -111,6 +111,13 @@ public class EnemyScript : MonoBehaviour
     /// </summary>
     public void GetDamage(int getDamage, SpellType spellType)
     {
+        // A dead enemy only waits for its deferred Destroy, so a second hit in that frame is
+        // ignored.
+        if (health <= 0)
+        {
+            return;
+        }
+
         // Only the first matching list counts, in the order absorb, resist, weak; integer halving
         // makes 1 damage into 0.
         if (absorb.Contains(spellType))

@@ -8,6 +8,7 @@ public class FireLetterScript : SpellScript
     public float distancePercent = 10; //odległość ruchu czaru w procentach ekranu
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
     public float hight; //wysokość jaką zajmuje czar
 
     public override void Cast()
@@ -22,7 +23,7 @@ public class FireLetterScript : SpellScript
         // Distance is a share of the full screen width, e.g. orthographicSize 5, aspect 16/9 and
         // 10 percent gives about 1.78 units.
         distance = Camera.main.orthographicSize * 2 * Camera.main.aspect * distancePercent / 100;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     //porusza czar o wartość 
@@ -48,7 +49,7 @@ public class FireLetterScript : SpellScript
     //kończy poruszanie czaru i niszczy go
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

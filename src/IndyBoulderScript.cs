@@ -7,6 +7,7 @@ public class IndyBoulderScript : SpellScript
     public float spellSpeed = 0.1f; //szybkość ruchu czaru
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
 
     public override void Cast()
     {
@@ -23,7 +24,7 @@ public class IndyBoulderScript : SpellScript
         // Travel distance is up to the player's x, so if the player stands to the right of the
         // start the distance is zero or negative and the loop does not run.
         distance = rig.position.x - PlayerControllerScript.instance.transform.position.x;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     //porusza czar o wartość 
@@ -47,7 +48,7 @@ public class IndyBoulderScript : SpellScript
     //kończy poruszanie czaru i niszczy go
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

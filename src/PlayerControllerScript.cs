@@ -58,12 +58,12 @@ public class PlayerControllerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Needs strictly more mana than the cost, so at exactly 100 a 100-cost spell fails.
+    /// Needs at least as much mana as the cost, so at exactly 100 a 100-cost spell succeeds.
     /// </summary>
     public bool UseMana(int amount)
     {
     
-        if (mana > amount)
+        if (mana >= amount)
         {
             mana -= amount;
             UpdateManaSlider();
@@ -92,7 +92,7 @@ public class PlayerControllerScript : MonoBehaviour
                 MoveStarted();
                 // Vertical movement adds a quarter-step of horizontal movement, giving a slanted
                 // path.
-                Vector2 newPosition = rig.position + new Vector2(horizontal + vertical / 4, vertical) * speed;
+                Vector2 newPosition = rig.position + new Vector2(horizontal + vertical / 4, vertical) * speed * Time.deltaTime;
                 
                 // The scale is computed from the position before this frame's move.
                 Vector3 newScale = startScale - new Vector3(rig.position.y, rig.position.y, 0) * GameManagerScript.instance.scaling;

@@ -8,6 +8,7 @@ public class RainbowBongScript : SpellScript
     public float distancePercent = 10; //odległość ruchu czaru w procentach ekranu
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
 
     public override void Cast()
     {
@@ -21,7 +22,7 @@ public class RainbowBongScript : SpellScript
     {
         startPosition = rig.position;
         distance = Camera.main.orthographicSize * 2 * Camera.main.aspect * distancePercent / 100;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     private IEnumerator MoveCorountine()
@@ -43,7 +44,7 @@ public class RainbowBongScript : SpellScript
 
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

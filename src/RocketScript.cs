@@ -8,6 +8,7 @@ public class RocketScript : SpellScript
     public float distancePercent = 10; //odległość ruchu czaru w procentach ekranu
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
 
     public override void Cast()
     {
@@ -22,7 +23,7 @@ public class RocketScript : SpellScript
         // Unlike the sideways spells, distance is a share of the half screen height, e.g. size 5
         // at 10 percent gives 0.5 units.
         distance = Camera.main.orthographicSize * distancePercent / 100;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     //porusza czar o wartość 
@@ -45,7 +46,7 @@ public class RocketScript : SpellScript
     //kończy poruszanie czaru i niszczy go
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

@@ -8,6 +8,7 @@ public class StarScript : SpellScript
     public float distancePercent = 10; //odległość ruchu czaru w procentach ekranu
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
 
     public override void Cast()
     {
@@ -19,7 +20,7 @@ public class StarScript : SpellScript
     {
         startPosition = rig.position;
         distance = Camera.main.orthographicSize * 2 * Camera.main.aspect * distancePercent / 100;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     //porusza czar o wartość 
@@ -35,15 +36,14 @@ public class StarScript : SpellScript
             d += Time.deltaTime * spellSpeed;
         }
 
-        // This final snap moves straight right by distance from the start, not onto the curve the
-        // loop followed.
-        rig.MovePosition(startPosition + new Vector2(distance, 0));
+        // This final snap lands on the end of the curve the loop followed.
+        rig.MovePosition(startPosition + new Vector2(Mathf.Pow(distance, 2) / 2, distance));
         EndMove();
     }
 
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

@@ -8,6 +8,7 @@ public class WaterMelonScript : SpellScript
     public float distancePercent = 10; //odległość ruchu czaru w procentach ekranu
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
 
     public override void Cast()
     {
@@ -20,7 +21,7 @@ public class WaterMelonScript : SpellScript
         startPosition = rig.position;
         // Distance is a share of the screen width, e.g. 10 percent of 17.8 units is 1.78.
         distance = Camera.main.orthographicSize * 2 * Camera.main.aspect * distancePercent / 100;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     //porusza czar o wartość 
@@ -42,7 +43,7 @@ public class WaterMelonScript : SpellScript
 
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

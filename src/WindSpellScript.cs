@@ -9,6 +9,7 @@ public class WindSpellScript : SpellScript //fala wiatru
     public float direction; //kierunek fali
     private Vector2 startPosition; //pierwotna pozycja czaru
     private float distance;
+    private IEnumerator moveCorountine; //the running move, so that EndMove stops it
 
     public override void Cast()
     {
@@ -20,7 +21,7 @@ public class WindSpellScript : SpellScript //fala wiatru
     {
         startPosition = rig.position;
         distance = Camera.main.orthographicSize * 2 * Camera.main.aspect * distancePercent / 100;
-        StartCoroutine(MoveCorountine());
+        StartCoroutine(moveCorountine = MoveCorountine());
     }
 
     //porusza czar o wartość 
@@ -37,15 +38,15 @@ public class WindSpellScript : SpellScript //fala wiatru
             d += Time.deltaTime * spellSpeed;
         }
 
-        // The final snap drops the vertical part and lands at the flat end point.
-        rig.MovePosition(startPosition + new Vector2(distance, 0));
+        // The final snap keeps the slope and lands at the end of the wave's path.
+        rig.MovePosition(startPosition + new Vector2(distance, direction * distance));
         EndMove();
     }
 
     //kończy poruszanie czaru i niszczy go
     private void EndMove()
     {
-        StopCoroutine(MoveCorountine());
+        StopCoroutine(moveCorountine);
         DestroySpell();
     }
 

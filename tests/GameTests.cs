@@ -115,11 +115,13 @@ public class GameTests
         Assert.False(PlayerControllerScript.instance.handAnimator.GetBool("Spell"));
         Run("DSAW Return DSAW Return DSAW Return");
         Assert.Equal(10, mana.value);
-        // A cost equal to the mana left is too much.
+        // A cost equal to the mana left is enough; then there is too little.
         Run("WDSA Return");
-        Assert.Equal(10, mana.value);
+        Assert.Equal(0, mana.value);
+        Run("WDSA Return");
+        Assert.Equal(0, mana.value);
         Host.Run(0.5f);
-        Assert.Empty(All<StarScript>());
+        Assert.Single(All<StarScript>());
     }
 
     [Fact]
@@ -205,7 +207,7 @@ public class GameTests
     }
 
     [Fact]
-    public void BoulderAndAirElementalEndAtTheEndOfTheirPaths()
+    public void BoulderAndElementalsEndAtTheEndOfTheirPaths()
     {
         StartGame();
         EnemyHoleScript.instance.timeToNextEnemy = 0;
@@ -223,6 +225,14 @@ public class GameTests
         RunUntil(() => air.transform.position.x <= playerX);
         Host.Frame();
         Assert.Equal(air.startPosition.y - 5f / 20 * Mathf.Sin(air.distance), air.transform.position.y, 4);
+
+        // The earth elemental's offset is the square of its move, short of the wall from here.
+        Run("hold Right 100");
+        var earth = Spawn(EnemyTypes.EarthElemental);
+        Assert.InRange(earth.distance, 1.5f, 3.8f);
+        float end = earth.startPosition.x - earth.distance * earth.distance;
+        RunUntil(() => earth.transform.position.x <= end + 0.001f);
+        Assert.Equal(end, earth.transform.position.x, 3);
     }
 
     [Fact]
@@ -321,6 +331,11 @@ public class GameTests
         var player = PlayerControllerScript.instance.transform;
         Run("hold Right 5");
         Assert.Equal(-6.5f, player.position.x, 3);
+        // At twice the frame rate the same time walks the same way.
+        Host.step = 0.01f;
+        Run("hold Left 10");
+        Assert.Equal(-7f, player.position.x, 3);
+        Host.step = 0.02f;
         Run("hold Up 5");
         Assert.True(player.position.y > 0.3f);
         Assert.True(player.localScale.x < 1 && player.localScale.y < 1);
