@@ -23,8 +23,8 @@ public class SpellManagerScript : MonoBehaviour
 
         if (!GameManagerScript.instance.pause)
         {
-            // 97 to 122 are the KeyCode values for A to Z; letters are added in upper case.
-            for (int ascii = 97; ascii <= 122; ascii++)
+            // Loops over the KeyCode values for A to Z; letters are added in upper case.
+            for (int ascii = (int)KeyCode.A; ascii <= (int)KeyCode.Z; ascii++)
             {
                 if (Input.GetKeyDown((KeyCode)ascii))
                 {

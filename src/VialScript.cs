@@ -27,7 +27,7 @@ public class VialScript : MonoBehaviour
         {
             count++;
             // Fill is count over requiredCount, e.g. 1 of 4 gives 0.25; it stops at full.
-            imageFill.fillAmount = ((float)count / (float)requiredCount);
+            imageFill.fillAmount = (float)count / requiredCount;
         }
     }
 
