@@ -109,7 +109,7 @@ public class EnemyScript : MonoBehaviour
     /// <summary>
     /// if the spell type is absorbed the enemy is healed by half and gets stronger, if resisted it takes half damage, if weak it takes double damage
     /// </summary>
-    public void GetDamage(int getDamage, SpellType spellType)
+    public void GetDamage(int spellDamage, SpellType spellType)
     {
         // A dead enemy only waits for its deferred Destroy, so a second hit in that frame is
         // ignored.
@@ -122,22 +122,22 @@ public class EnemyScript : MonoBehaviour
         // makes 1 damage into 0.
         if (absorb.Contains(spellType))
         {
-            health = Mathf.Min(maxHealt, health + getDamage / 2);
+            health = Mathf.Min(maxHealt, health + spellDamage / 2);
             // Each absorb raises wall damage by at least 1 or 10 percent; for example, 10 becomes
             // 11.
             damage+= Mathf.Max(1, damage / 10);
         }
         else if (resistence.Contains(spellType))
         {
-            health = Mathf.Max(0, health - getDamage / 2);
+            health = Mathf.Max(0, health - spellDamage / 2);
         }
         else if (weak.Contains(spellType))
         {
-            health = Mathf.Max(0, health - getDamage * 2);
+            health = Mathf.Max(0, health - spellDamage * 2);
         }
         else
         {
-            health = Mathf.Max(0, health - getDamage);
+            health = Mathf.Max(0, health - spellDamage);
         }
 
 

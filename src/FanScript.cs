@@ -20,12 +20,12 @@ public class FanScript : SpellScript
             // Every wave starts at the same offset from the fan, scaled by the fan's own size;
             // windPrefabs order only sets the spawn order.
             Vector2 pos = rig.position + new Vector2(transform.localScale.x * 3, transform.localScale.y / 2);
-            GameObject suflet = Instantiate(windPrefabs[i], pos, PlayerControllerScript.instance.transform.rotation, SpellManagerScript.instance.transform);
-            SpellScript sc = suflet.GetComponent<SpellScript>();
+            GameObject wind = Instantiate(windPrefabs[i], pos, PlayerControllerScript.instance.transform.rotation, SpellManagerScript.instance.transform);
+            SpellScript windScript = wind.GetComponent<SpellScript>();
             // Multiplying by the player's x scale mirrors the wave when the player faces left,
             // since a negative x scale flips it.
-            suflet.transform.localScale = PlayerControllerScript.instance.transform.localScale.x * suflet.transform.localScale;
-            sc.Cast();
+            wind.transform.localScale = PlayerControllerScript.instance.transform.localScale.x * wind.transform.localScale;
+            windScript.Cast();
         }
         // The fan is kept for one second after the waves are sent, then removed; the waves live on
         // as separate objects.

@@ -20,11 +20,11 @@ public class WallOfFireScript : SpellScript
         {
             // Each letter is raised by its own hight, so the letters stack into a wall.
             Vector2 pos = rig.position + new Vector2(0, fireLetters[index].GetComponent<FireLetterScript>().hight);
-            GameObject suflet = Instantiate(fireLetters[index], pos, PlayerControllerScript.instance.transform.rotation, SpellManagerScript.instance.transform);
-            FireLetterScript sc = suflet.GetComponent<FireLetterScript>();
+            GameObject letter = Instantiate(fireLetters[index], pos, PlayerControllerScript.instance.transform.rotation, SpellManagerScript.instance.transform);
+            FireLetterScript letterScript = letter.GetComponent<FireLetterScript>();
             // Multiplying by the player's x scale mirrors the letter when the player faces left.
-            suflet.transform.localScale = PlayerControllerScript.instance.transform.localScale.x * suflet.transform.localScale;
-            sc.Cast();
+            letter.transform.localScale = PlayerControllerScript.instance.transform.localScale.x * letter.transform.localScale;
+            letterScript.Cast();
         }
 
         yield return new WaitForSeconds(waitTime);
