@@ -38,7 +38,7 @@ public class EnemyHoleScript : MonoBehaviour
         if (enemyPrefab != null)
         {
             // Spawns just beyond the right edge of the view: half-width times 1.1.
-            Vector2 position = new Vector2(Camera.main.orthographicSize * Camera.main.aspect * 1.1f, SetRandomHight());
+            Vector2 position = new Vector2(Camera.main.orthographicSize * Camera.main.aspect * 1.1f, GetRandomHeight());
             var enemy = Instantiate(enemyPrefab, position, transform.rotation, this.transform);
             var enemyScript = enemy.GetComponent<EnemyScript>();
             
@@ -63,7 +63,7 @@ public class EnemyHoleScript : MonoBehaviour
 
     //create random distance from wall (y pos)
     //get max(near) distane from 2 spawns
-    public float SetRandomHight()
+    public float GetRandomHeight()
     {
         float pos1 = -Camera.main.orthographicSize * 0.6f;
         float pos2 = Camera.main.orthographicSize * 0.6f;
